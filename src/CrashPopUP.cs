@@ -18,12 +18,13 @@ public class CrashPopUP : MonoBehaviour {
     AdsType video_Via;   
 	// Use this for initialization
 	void Start () {
+        IsVideoAdsAvailable();
     }
 
     void IsVideoAdsAvailable()
     {
         // Heyzap is preferred. Unity Ads is tried only when no Heyzap video is ready.
-        if (Heyzap.HZIncentivizedAd.IsAvailable())
+        if (Heyzap.HZIncentivizedAd.isAvailable())
         {
             video_Via = AdsType.heyzap;
         }
@@ -43,7 +44,7 @@ public class CrashPopUP : MonoBehaviour {
         {
             IncentivizedHeyApp();
         }
-        else if(video_Via == AdsType.heyzap)
+        else if(video_Via == AdsType.unityAds)
         {
             showUnityAdRewarded();
         }

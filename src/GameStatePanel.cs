@@ -70,6 +70,7 @@ public class GameStatePanel:MonoBehaviour{
 	}
 
 	public void openStore(){
+		GameObject.FindObjectOfType<UIManager>().storeUI.SetActive(true);
 	}
 
 	public void showRewardPOP(){

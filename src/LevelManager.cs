@@ -31,6 +31,7 @@ public class LevelManager : MonoBehaviour
     void Awake()
     {
         CarEnable();
+        CarColorChange();
         CheckLevelToEnable();
         ChangeSkyBox();
     }

@@ -79,6 +79,7 @@ public class UIManager : MonoBehaviour {
 		}
 		isStarCollect=false;
 		RingCrossingCounter = 0;
+		UIController.LevelStar = 1;
 		ControlsSettingsPopUp ();
 		Time.timeScale=1;
 	}
@@ -176,7 +177,7 @@ public class UIManager : MonoBehaviour {
 		if(istasktimerStart && Constants.GetTotalCash ()>10 )
 		{
 			localtasktimer=0;
-		Constants.ConsumeTotalCash (-10);
+		Constants.ConsumeTotalCash (10);
 		}else{
 
 			print("popup show not enough cash");
