@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	static readonly Color[] vehicleColors =
-		{ new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0), new Color(0, 0, 0), new Color(1, 1, 1) };
+		{ new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0), new Color(0, 0, 0), new Color(1, 0.5f, 0) };
 
 	/// <summary>A new engine with both scenes registered and the main menu loaded.</summary>
 	public static void Start()

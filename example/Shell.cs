@@ -57,7 +57,7 @@ public static class Shell
 	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
 	/// <summary>The named object, a shown one before a hidden one.</summary>
-	static GameObject Find(string name) =>
+	public static GameObject Find(string name) =>
 		Host.Objects.Where(go => go.name == name).OrderBy(go => !go.activeInHierarchy).FirstOrDefault()
 		?? throw new ArgumentException("no object " + name);
 
