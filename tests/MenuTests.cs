@@ -47,6 +47,7 @@ public class MenuTests : SceneTest
 		Assert.Contains("music: menu music", output);
 		Assert.Contains("Screen: MainMenu Screen", output);
 		Assert.Equal(0, PlayerPrefs.GetInt("isPlayerDieOnce", 1));
+		Assert.Single(Host.Objects, o => o.name == "IntegrationManager");
 	}
 
 	[Fact]
@@ -109,6 +110,8 @@ public class MenuTests : SceneTest
 		Assert.Contains("AllAds: Heyzapp interstitial ad shown", Run("click Canvas ExitBtnClicked"));
 		Assert.Contains("sound: button", Run("click Canvas SettingBtnClicked"));
 		Assert.Contains("sound: button", Run("click Canvas DailyBonusBtnClicked"));
+		Constants.setSound(1);
+		Assert.DoesNotContain("sound:", Run("click Canvas SettingBtnClicked"));
 	}
 
 	[Fact]

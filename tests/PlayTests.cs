@@ -196,6 +196,8 @@ public class PlayTests : SceneTest
 		Assert.False(Get<VehicleCamera>("MainCamera").enabled);
 		Assert.Equal(new Vector3(40, 0, 20), Shell.Find("FireFighter").transform.position);
 		Assert.True(Shown("FireManModel1"));
+		Run("wait 2");
+		Assert.Equal(42, Shell.Find("MainCamera").transform.position.y + Shell.Find("MainCamera").transform.position.z, 0);
 		Assert.False(Shown("FireManModel0") || Shown("FireManModel2"));
 		var animator = Get<Animator>("FireFighter");
 		Run("click LevelManager SwitchToPlayer", "joystick 1");
