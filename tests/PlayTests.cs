@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -197,7 +198,8 @@ public class PlayTests : SceneTest
 		Assert.Equal(new Vector3(40, 0, 20), Shell.Find("FireFighter").transform.position);
 		Assert.True(Shown("FireManModel1"));
 		Run("wait 2");
-		Assert.Equal(42, Shell.Find("MainCamera").transform.position.y + Shell.Find("MainCamera").transform.position.z, 0);
+		var camera = Shell.Find("MainCamera").transform.position;
+		Assert.Equal((40, 2, 16), (Math.Round(camera.x), Math.Round(camera.y), Math.Round(camera.z)));
 		Assert.False(Shown("FireManModel0") || Shown("FireManModel2"));
 		var animator = Get<Animator>("FireFighter");
 		Run("click LevelManager SwitchToPlayer", "joystick 1");
