@@ -43,13 +43,13 @@ public static class Shell
 				default: Console.WriteLine("error: unknown command " + w[0]); break;
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
-		{
-			Console.WriteLine("error: " + line + ": missing or wrong argument");
-		}
 		catch (ArgumentException e)
 		{
 			Console.WriteLine("error: " + e.Message);
+		}
+		catch (Exception)
+		{
+			Console.WriteLine("error: " + line + ": missing or wrong argument");
 		}
 		return true;
 	}

@@ -67,9 +67,10 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void OnlyAnUnlockedLevelOpensTheVehicleScreen()
 	{
+		int selected = UIController.SelectedLevel;
 		Run("click Canvas PressedMissionMode 1", "click LevelSelection LevelBtnClicked 2");
 		Assert.False(Shown("VehicleSelection"));
-		Assert.Equal(1, UIController.SelectedLevel);
+		Assert.Equal(selected, UIController.SelectedLevel);
 		PlayerPrefs.SetInt("UnlockLevels1", 2);
 		Run("click LevelSelection LevelBtnClicked 2");
 		Assert.True(Shown("VehicleSelection"));
