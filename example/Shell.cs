@@ -80,12 +80,11 @@ public static class Shell
 	static void Trigger(string[] w, string message, int frames)
 	{
 		GameObject go = Find(w[1]), trigger = Find(w[2]);
-		for (int i = 0; i < frames; i++)
+		if (!go.activeInHierarchy || !trigger.activeInHierarchy) throw new ArgumentException(w[1] + " or " + w[2] + " is not in play");
+		for (int i = 0; i < frames && go.activeInHierarchy && trigger.activeInHierarchy; i++)
 		{
-			if (!go.activeInHierarchy || !trigger.activeInHierarchy) throw new ArgumentException(w[1] + " or " + w[2] + " is not in play");
 			go.SendMessage(message, trigger.GetComponent<Collider>());
 			Host.Frames(1);
-			if (!go.activeInHierarchy || !trigger.activeInHierarchy) break;
 		}
 	}
 
