@@ -15,12 +15,12 @@ public class SceneAnimations : MonoBehaviour {
     void Start()
     {
         animSceneNumber = 0;
-        EnableNextAnimScene();
         soundController = GameObject.FindObjectOfType<SoundController>();
         if (soundController != null)
         {
             soundController.IngameAnimationMusicPlay();
         }
+        EnableNextAnimScene();
 	}
 
     // Update is called once per frame

@@ -265,7 +265,7 @@ public class UIManager : MonoBehaviour {
 			soundController.GameOverSound ();
 		}
 		vehicleCamera.CameraSwitch ();
-		PlayerPrefs.SetInt("isPlayerDieOnce",0);
+		PlayerPrefs.SetInt("isPlayerDieOnce",1);
 		isPlayerDieOnce=true;
 
 	}

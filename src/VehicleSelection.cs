@@ -296,11 +296,11 @@ public class VehicleSelection : MonoBehaviour {
 
 		int energyCount=0;
 
-		// With UnlimitedEnergy the threshold becomes 10 and no energy is spent, so play still
-		// requires stored Energy above 10.
+		// With UnlimitedEnergy the threshold drops below any stored Energy and no energy is spent,
+		// so play always goes ahead.
 		if (PlayerPrefs.GetInt ("UnlimitedEnergy") == 1) {
 
-			energyCount=10;
+			energyCount=-1;
 
 		}
 		

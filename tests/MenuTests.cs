@@ -189,6 +189,10 @@ public class MenuTests : SceneTest
 		Assert.Equal(1, PlayerPrefs.GetFloat("Energy"));
 		Assert.True(Shown("LoadingPanel"));
 		Assert.False(Shown("VehicleSelection"));
+		InAppStore.AnswerPaid(true);
+		Run("click LevelSelection LevelBtnClicked 1", "click VehicleSelection UnlimitedEnergyClicked", "click VehicleSelection ContinueBtnClicked");
+		Assert.Equal(1, PlayerPrefs.GetFloat("Energy"));
+		Assert.False(Shown("VehicleSelection") || Shown("EnergyPopUp"));
 	}
 
 	[Fact]
