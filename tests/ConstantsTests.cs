@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Job 8: the saved settings and totals.
+// The saved settings and totals.
 public class ConstantsTests
 {
 	public ConstantsTests() => Host.Reset();

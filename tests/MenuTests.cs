@@ -32,7 +32,7 @@ public abstract class SceneTest
 		Run("click Canvas PressedMissionMode " + mode, "click LevelSelection LevelBtnClicked " + level, "load GamePlay", "wait 0.1");
 }
 
-// Jobs 1 to 15: the main menu and the vehicle screen.
+// The main menu and the vehicle screen.
 public class MenuTests : SceneTest
 {
 	[Fact]

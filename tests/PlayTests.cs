@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 16 to 28: the play scene, played as the start program plays it.
+// The play scene, played as the start program plays it.
 public class PlayTests : SceneTest
 {
 	static Rigidbody Car => Get<Rigidbody>("Car0");
