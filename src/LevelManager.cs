@@ -44,7 +44,7 @@ public class LevelManager : MonoBehaviour
 
     void ChangeSkyBox()
     {
-        int gameMode = (int)UIController.SelectedMissionMode;
+        int gameMode = UIController.SelectedMissionMode;
         switch (gameMode)
         {
             case 1:
@@ -72,8 +72,8 @@ public class LevelManager : MonoBehaviour
         // mission mode.
         if (CarIndex != 1)
         {
-            CarsList[CarIndex].transform.position = CarInitPos[(int)UIController.SelectedMissionMode - 1].transform.position;
-            CarsList[CarIndex].transform.rotation = CarInitPos[(int)UIController.SelectedMissionMode - 1].transform.rotation;
+            CarsList[CarIndex].transform.position = CarInitPos[UIController.SelectedMissionMode - 1].transform.position;
+            CarsList[CarIndex].transform.rotation = CarInitPos[UIController.SelectedMissionMode - 1].transform.rotation;
         }
         else
         {
@@ -119,17 +119,17 @@ public class LevelManager : MonoBehaviour
         // Levels are numbered 10 per mode: mode 2 level 3 becomes 13, which is LevelList index 12.
         // A mode outside 1 to 3 leaves 0, and index -1 throws.
         int CurrentLevel = 0;
-        if ((int)UIController.SelectedMissionMode == 1)
+        if (UIController.SelectedMissionMode == 1)
         {
-            CurrentLevel = (int)UIController.SelectedLevel;
+            CurrentLevel = UIController.SelectedLevel;
         }
-        else if ((int)UIController.SelectedMissionMode == 2)
+        else if (UIController.SelectedMissionMode == 2)
         {
-            CurrentLevel = 10 + (int)UIController.SelectedLevel;
+            CurrentLevel = 10 + UIController.SelectedLevel;
         }
-        else if ((int)UIController.SelectedMissionMode == 3)
+        else if (UIController.SelectedMissionMode == 3)
         {
-            CurrentLevel = 20 + (int)UIController.SelectedLevel;
+            CurrentLevel = 20 + UIController.SelectedLevel;
         }
 
         LevelList[CurrentLevel - 1].SetActive(true);
