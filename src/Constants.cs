@@ -40,8 +40,7 @@ public static class Constants
     #region Collectables
     public static int GetTotalCash()
     {
-        int TotalCash = PlayerPrefs.GetInt("TotalCash",0);
-        return TotalCash;
+        return PlayerPrefs.GetInt("TotalCash",0);
     }
 
     /// <summary>
@@ -49,15 +48,12 @@ public static class Constants
     /// </summary>
     public static void SetTotalCash(int newVal)
     {
-        int PrevCash = GetTotalCash();
-        int UpdateCash = PrevCash + newVal;
-        PlayerPrefs.SetInt("TotalCash", UpdateCash);
+        PlayerPrefs.SetInt("TotalCash", GetTotalCash() + newVal);
     }
 
     public static void ConsumeTotalCash(int consumeCash)
     {
-        int PrevCash = GetTotalCash();
-        int UpdateCash = PrevCash - consumeCash;
+        int UpdateCash = GetTotalCash() - consumeCash;
         // Clamped so spending more than the balance leaves 0, never a negative total.
         UpdateCash = UpdateCash < 0 ? 0 : UpdateCash;
         PlayerPrefs.SetInt("TotalCash", UpdateCash);
@@ -65,8 +61,7 @@ public static class Constants
 
     public static int GetTotalScore()
     {
-        int TotalScore = PlayerPrefs.GetInt("TotalScore", 0);
-        return TotalScore;
+        return PlayerPrefs.GetInt("TotalScore", 0);
     }
 
     /// <summary>
@@ -74,9 +69,7 @@ public static class Constants
     /// </summary>
     public static void SetTotalScore(int newVal)
     {
-        int PrevScore = GetTotalScore();
-        int UpdateScore = PrevScore + newVal;
-        PlayerPrefs.SetInt("TotalScore", UpdateScore);
+        PlayerPrefs.SetInt("TotalScore", GetTotalScore() + newVal);
     }
     #endregion
 
@@ -84,8 +77,7 @@ public static class Constants
     public static string GetVehicleControl()
     {
         // Defaults to "tilt" until the player picks another control.
-        string control = PlayerPrefs.GetString("VehicleControl", "tilt");
-        return control;
+        return PlayerPrefs.GetString("VehicleControl", "tilt");
     }
 
     public static void SetVehicleControl(string newVal)
