@@ -19,7 +19,7 @@ public class UIManager : MonoBehaviour {
 	public bool istasktimerStart;
 	float localtasktimer ;
 	string[] TaskDescriptionList={"Hi,\n Car Painting Start","Hi,\n Car Washing Start","Hi,\n Car Suspension Start","Hi,\n Car Oil Changing Start","Hi,\n Car Engine Repair Start"};
-	string[] TaskDescriptionList2={"Proceed to the Paint Booth","Proceed to the Wash and Vacuum Bay","Proceed to the Scissor Lift for Suspension Repair","Proceed to the Oil Change Bay","Proceed to the Engine Tuning Bay"};
+	string[] TaskBayDirectionList={"Proceed to the Paint Booth","Proceed to the Wash and Vacuum Bay","Proceed to the Scissor Lift for Suspension Repair","Proceed to the Oil Change Bay","Proceed to the Engine Tuning Bay"};
 	/// <summary>
 	/// Starts at -1 so that the first UIGameTotalTask call selects index 0 of both description
 	/// lists.
@@ -111,7 +111,7 @@ public class UIManager : MonoBehaviour {
 			TimeSpan t = TimeSpan.FromSeconds(localtasktimer);
 			// Only hours, minutes and seconds are shown, for example 7.4 s displays as
 			// 00h:00m:07s.
-			eachTaskTimer_txt.text=""+string.Format("{0:D2}h:{1:D2}m:{2:D2}s", 
+			eachTaskTimer_txt.text=string.Format("{0:D2}h:{1:D2}m:{2:D2}s", 
 			                                        t.Hours, 
 			                                        t.Minutes, 
 			                                        t.Seconds);
@@ -192,7 +192,7 @@ public class UIManager : MonoBehaviour {
 	public void UIGameTotalTask()
 	{
 		counterOfTaskDone = counterOfTaskDone + 1;
-		CurrentTaskMsg (TaskDescriptionList2 [counterOfTaskDone]);
+		CurrentTaskMsg (TaskBayDirectionList [counterOfTaskDone]);
 		if(counterOfTaskDone==levelManager.currlevel.TotalNoTask)
 		{
 			levelManager.currlevel.DisableAllTask ();
@@ -209,7 +209,7 @@ public class UIManager : MonoBehaviour {
 	{
 		
 		print("index = "+counterOfTaskDone);
-		gameTotalTask_txt.text=""+ val;
+		gameTotalTask_txt.text=val;
 		gameTotalTask_txt.color=Color.white;
 		
 	}
