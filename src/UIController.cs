@@ -158,13 +158,13 @@ public class UIController : MonoBehaviour {
 	/// Instantiates a copy of the given prefab under this canvas; the copy is kept in PopUpObj so
 	/// the store and free-cash buttons open nothing while it exists.
 	/// </summary>
-	void PopUpShow(GameObject freeCash)
+	void PopUpShow(GameObject popUpPrefab)
 	{
 
-		PopUpObj = (GameObject)Instantiate (freeCash);
+		PopUpObj = (GameObject)Instantiate (popUpPrefab);
 		// Passing false keeps the prefab's local layout instead of preserving its world position
 		// under the new parent.
-		PopUpObj.gameObject.transform.SetParent(this.gameObject.transform, false);
+		PopUpObj.transform.SetParent(this.gameObject.transform, false);
 
 	}
 
