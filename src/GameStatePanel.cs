@@ -77,7 +77,7 @@ public class GameStatePanel:MonoBehaviour{
 		// luckyNo runs from 1 to Length-1 and picks sprite luckyNo-1. Only 1, 2 and 3 add cash.
 		luckyNo = Random.Range(1,ref_inventorySprites.Length);
 		Debug.Log("HELLO "+ luckyNo);
-		ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites[luckyNo-1];
+		ref_inventory.sprite = ref_inventorySprites[luckyNo-1];
 		if(luckyNo==1){
 			ref_bonusMsg.text = "You have been awarded with 100 Gold";
 			Constants.SetTotalCash(100);
