@@ -21,8 +21,8 @@ public class UIManager : MonoBehaviour {
 	string[] TaskDescriptionList={"Hi,\n Car Painting Start","Hi,\n Car Washing Start","Hi,\n Car Suspension Start","Hi,\n Car Oil Changing Start","Hi,\n Car Engine Repair Start"};
 	string[] TaskBayDirectionList={"Proceed to the Paint Booth","Proceed to the Wash and Vacuum Bay","Proceed to the Scissor Lift for Suspension Repair","Proceed to the Oil Change Bay","Proceed to the Engine Tuning Bay"};
 	/// <summary>
-	/// Starts at -1 so that the first UIGameTotalTask call selects index 0 of both description
-	/// lists.
+	/// Starts at -1 so that the first UIGameTotalTask call selects index 0 of TaskDescriptionList and
+	/// TaskBayDirectionList.
 	/// </summary>
 	int counterOfTaskDone=-1;
 	SoundController soundController;
